@@ -36,12 +36,12 @@ namespace MvcApplication3.Helper
 
         public static Dictionary<string, object> ToJson(DataSet data)
         {
-            Dictionary<string, object> drow = new Dictionary<string, object>();           
+            Dictionary<string, object> tables = new Dictionary<string, object>();           
             foreach (DataTable table in data.Tables)
             {            
-                    drow.Add(table.TableName, RowsToDictionary(table));              
+                    tables.Add(table.TableName, RowsToDictionary(table));              
             }
-            return drow;
+            return tables;
         }
     }
 }
